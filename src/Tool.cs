@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
@@ -91,7 +92,7 @@ namespace TelopNewsReader {
         /// インターネット接続されているか確認する
         /// </summary>
         public static bool IsInternetConnected() {
-            string url = "https://www.google.com/";
+            string url = ConfigurationManager.AppSettings["InternetCheckUrl"];
             HttpWebResponse response = null;
             try {
                 // HttpWebRequestの作成
@@ -113,9 +114,20 @@ namespace TelopNewsReader {
             }
         }
         
+        /// <summary>
+        /// URLをブラウザで開く（Mono の Process.Start(url) は xdg-open に渡さないので、Unix では直接 xdg-open に渡す）
+        /// </summary>
+        public static void OpenUrl(string url) {
+            if (Environment.OSVersion.Platform == PlatformID.Unix) {
+                Process.Start("xdg-open", url);
+            } else {
+                Process.Start(url);
+            }
+        }
+
         public static void ShowRegistUserPage() {
             try {
-                Process.Start("https://vendor-portal.example/user/");
+                OpenUrl("https://vendor-portal.example/user/");
             } catch {
                 // ignored
             }

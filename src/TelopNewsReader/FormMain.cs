@@ -167,7 +167,7 @@ namespace TelopNewsReader {
         /// <param name="e">イベントパラメータ</param>
         private void PictureBoxAD_Click(object sender, EventArgs e) {
             try {
-                Process.Start("https://www.newsapp.example/");
+                Tool.OpenUrl("https://www.newsapp.example/");
             } catch {
             }
         }
@@ -294,7 +294,7 @@ namespace TelopNewsReader {
                 Uri uri;
                 if (Uri.TryCreate(allRssList[NowRssIndex].Url, UriKind.Absolute, out uri)
                     && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps)) {
-                    Process.Start(uri.AbsoluteUri);
+                    Tool.OpenUrl(uri.AbsoluteUri);
                 }
             } catch {
             }
