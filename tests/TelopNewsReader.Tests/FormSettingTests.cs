@@ -95,6 +95,28 @@ namespace TelopNewsReader.Tests
         }
 
         [Fact]
+        public void FontButtons_OpenAFontDialogWithColour_OkSetsThatRowsFont_CancelKeepsIt()
+        {
+            WriteSites();
+            var before = Tool.ReadSetting();
+            FormSettingMain form = null;
+
+            Answer(() =>
+            {
+                form = ShowSettingMain();
+                Click(form, "ButtonFontTitle_Click");
+                Click(form, "ButtonDescriptionFont_Click");
+                Click(form, "ButtonOK_Click");
+            }, title => Press(title, "OK"), description => Press(description, "Cancel"));
+
+            var saved = Tool.ReadSetting();
+            Assert.Equal(28F, saved.FontTitle.EmSize);
+            Assert.Equal(before.FontTitle.ForeColor, saved.FontTitle.ForeColor);
+            Assert.Equal(new object[] { before.FontDescription.FamilyName, before.FontDescription.EmSize, before.FontDescription.ForeColor },
+                new object[] { saved.FontDescription.FamilyName, saved.FontDescription.EmSize, saved.FontDescription.ForeColor });
+        }
+
+        [Fact]
         public void SiteAdd_RefusesAnEmptyNameAndANonRssUrl_AndAddsAServedFeedLast()
         {
             WriteSites(Site(0, "A", Serve("/a.xml", new[] { "A1", Root + "a1", "A内容" })));
