@@ -240,7 +240,7 @@ namespace System.Speech.Synthesis
             }
         }
 
-        [DllImport("libc", SetLastError = true)]
+        [DllImport("libc")]
         private static extern int kill(int pid, int sig);
     }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
@@ -61,7 +62,7 @@ namespace TelopNewsReader.Tests
                 Site(1, "B", Serve("/b.xml", new[] { "B1", Root + "b1", "B内容" })),
                 Site(0, "A", Serve("/a.xml", new[] { "A1", Root + "a1", "A内容" }, new[] { "A2のみ", Root + "a2" })),
                 Site(2, "C", Serve("/c.xml", new[] { "C1", Root + "c1", "C内容" }), false));
-            var shown = new System.Collections.Generic.List<string>();
+            var shown = new List<string>();
 
             var messages = Answer(() =>
             {
