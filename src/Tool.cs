@@ -115,11 +115,12 @@ namespace TelopNewsReader {
         }
         
         /// <summary>
-        /// URLをブラウザで開く（Mono の Process.Start(url) は xdg-open に渡さないので、Unix では直接 xdg-open に渡す）
+        /// URLをブラウザで開く（Mono の Process.Start(url) は xdg-open に渡さないので、Unix では直接 xdg-open に渡す。
+        /// Mono は引数の文字列をシェルのように区切るので、URLを1つの引数として ' で囲む）
         /// </summary>
         public static void OpenUrl(string url) {
             if (Environment.OSVersion.Platform == PlatformID.Unix) {
-                Process.Start("xdg-open", url);
+                Process.Start("xdg-open", "'" + url.Replace("'", "'\\''") + "'");
             } else {
                 Process.Start(url);
             }

@@ -26,11 +26,19 @@ namespace TelopNewsReader
                 using (XmlReader xml = XmlReader.Create(rssSiteSetting.Url))
                 {
                     xml.ReadToFollowing("item");  //次のitemタグまで移動する。
+                    //item直下の、itemと同じ名前空間の要素だけを読む（textinput等のitem以外の要素や、media:title等は読まない）
+                    int itemDepth = xml.Depth;
+                    string itemNamespace = xml.NamespaceURI;
+                    bool inItem = true;
                     //xml直下の各要素を読み込んで1件分のニュース情報として格納する。
                     RssInfo newsInfo = null;
                     while (xml.Read())
                     {
-                        if (xml.NodeType == XmlNodeType.Element)
+                        if (xml.NodeType == XmlNodeType.Element && xml.Depth == itemDepth)
+                        {
+                            inItem = xml.LocalName == "item";
+                        }
+                        if (xml.NodeType == XmlNodeType.Element && inItem && xml.Depth == itemDepth + 1 && xml.NamespaceURI == itemNamespace)
                         {
                             switch (xml.LocalName.ToLower())
                             {

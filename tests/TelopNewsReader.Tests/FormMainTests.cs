@@ -184,7 +184,7 @@ namespace TelopNewsReader.Tests
         [Fact]
         public void ClickOnTheNews_OpensTheItemsHttpLink_ButNoOtherScheme()
         {
-            WriteSites(Site(0, "A", Serve("/a.xml", new[] { "A1", Root + "a1.html", "A内容" }, new[] { "A2", "file:///etc/hosts", "A2内容" })));
+            WriteSites(Site(0, "A", Serve("/a.xml", new[] { "A1", Root + "a1's.html", "A内容" }, new[] { "A2", "file:///etc/hosts", "A2内容" })));
 
             Answer(() =>
             {
@@ -196,7 +196,7 @@ namespace TelopNewsReader.Tests
                 Thread.Sleep(1000);
             });
 
-            Assert.Equal(new[] { Root + "a1.html" }, Opened());
+            Assert.Equal(new[] { Root + "a1's.html" }, Opened());
         }
 
         [Fact]

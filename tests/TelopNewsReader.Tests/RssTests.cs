@@ -27,14 +27,15 @@ namespace TelopNewsReader.Tests
         }
 
         [Fact]
-        public void ReadRSS_Rdf_ReadsTheItemsNotTheChannel()
+        public void ReadRSS_Rdf_ReadsOnlyTheItemsOwnElements_NotTheChannelTextinputOrOtherNamespaces()
         {
             lock (Feeds)
             {
-                Feeds["/news.rdf"] = "<?xml version=\"1.0\"?><rdf:RDF xmlns:rdf=\"http://www.w3.org/1999/02/22-rdf-syntax-ns#\" xmlns=\"http://purl.org/rss/1.0/\">"
+                Feeds["/news.rdf"] = "<?xml version=\"1.0\"?><rdf:RDF xmlns:rdf=\"http://www.w3.org/1999/02/22-rdf-syntax-ns#\" xmlns=\"http://purl.org/rss/1.0/\" xmlns:dc=\"http://purl.org/dc/elements/1.1/\">"
                     + "<channel rdf:about=\"" + Root + "\"><title>チャンネル</title><link>" + Root + "</link><description>説明</description></channel>"
-                    + "<item rdf:about=\"" + Root + "a\"><title>RDF一件目</title><link>" + Root + "a</link><description>内容A</description></item>"
-                    + "<item rdf:about=\"" + Root + "b\"><title>RDF二件目</title><link>" + Root + "b</link></item></rdf:RDF>";
+                    + "<item rdf:about=\"" + Root + "a\"><title>RDF一件目</title><link>" + Root + "a</link><description>内容A</description><dc:title>別名</dc:title></item>"
+                    + "<item rdf:about=\"" + Root + "b\"><title>RDF二件目</title><link>" + Root + "b</link></item>"
+                    + "<textinput rdf:about=\"" + Root + "s\"><title>検索</title><description>検索窓</description><name>q</name><link>" + Root + "s</link></textinput></rdf:RDF>";
             }
 
             string errMsg;
