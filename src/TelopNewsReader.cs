@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
+using System.Net;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Speech.Synthesis;
 using System.Text.RegularExpressions;
@@ -85,6 +86,8 @@ namespace TelopNewsReader
             data = data.Replace("\n", "");
             //改行削除2
             data = data.Replace("\r", "");
+            //文字参照（&amp;、&#8230;等）を文字に戻す
+            data = WebUtility.HtmlDecode(data);
             
             return data.Trim();
         }

@@ -59,6 +59,7 @@ namespace TelopNewsReader {
             this.LabelDescription.Size = new System.Drawing.Size(1512, 96);
             this.LabelDescription.TabIndex = 0;
             this.LabelDescription.Text = "ニュース内容\u3000ここにニュース内容が表示されます";
+            this.LabelDescription.UseMnemonic = false;
             this.LabelDescription.Click += new System.EventHandler(this.LabelDescription_Click);
             // 
             // contextMenuStrip1
@@ -91,6 +92,7 @@ namespace TelopNewsReader {
             this.LabelTitle.Size = new System.Drawing.Size(616, 96);
             this.LabelTitle.TabIndex = 0;
             this.LabelTitle.Text = "[]ニュースタイトル";
+            this.LabelTitle.UseMnemonic = false;
             this.LabelTitle.Click += new System.EventHandler(this.LabelTitle_Click);
             // 
             // splitContainer1

@@ -41,7 +41,7 @@ namespace TelopNewsReader.Tests
         [Fact]
         public void Start_OpensTheBoardWithItsResources_AndShowsTheFirstNews()
         {
-            WriteSites(Site(0, "A", Serve("/a.xml", new[] { "タイトルA", Root + "a", "内容A" })));
+            WriteSites(Site(0, "A", Serve("/a.xml", new[] { "M&amp;A", Root + "a", "内容A" })));
             FormMain form = null;
 
             var messages = Answer(() => form = ShowMain());
@@ -51,7 +51,9 @@ namespace TelopNewsReader.Tests
             Assert.NotNull(Get<PictureBox>(form, "PictureBoxAD").Image);
             Assert.NotNull(form.PictureBoxTitle.BackgroundImage);
             Assert.Equal(Pixel(Properties.Resources.音声ON), Pixel(Get<PictureBox>(form, "PictureBoxSound").Image));
-            Assert.Equal(new[] { "タイトルA", "内容A" }, new[] { form.LabelTitle.Text, form.LabelDescription.Text });
+            Assert.Equal(new[] { "M&A", "内容A" }, new[] { form.LabelTitle.Text, form.LabelDescription.Text });
+            // "&" はアクセスキーの印にならず、そのまま表示される（"M&&A" のラベルと同じ幅）
+            Assert.Equal(new Label { AutoSize = true, Font = form.LabelTitle.Font, Text = "M&&A" }.PreferredWidth, form.LabelTitle.PreferredWidth);
             Assert.True(Get<System.Windows.Forms.Timer>(form, "TimerNews").Enabled);
         }
 

@@ -14,7 +14,7 @@ namespace TelopNewsReader.Tests
             var url = Serve("/news.xml",
                 new[] { "一件目", Root + "1.html", "&lt;p&gt;一件目の&lt;b&gt;内容&lt;/b&gt;\r\nです&lt;/p&gt;" },
                 new[] { "タイトルのみ", Root + "2.html" },
-                new[] { "三件目", Root + "3.html", "<![CDATA[<a href=\"x\">三件目</a>の\n内容]]>" });
+                new[] { "三件目", Root + "3.html", "<![CDATA[<a href=\"x\">三件目</a>の\n内容 [&#8230;]]]>" });
 
             string errMsg;
             var list = GetRssInfo.ReadRSS(Site(0, "ローカル", url), out errMsg);
@@ -22,7 +22,7 @@ namespace TelopNewsReader.Tests
             Assert.Equal("", errMsg);
             Assert.Equal(new[] { "一件目", "タイトルのみ", "三件目" }, list.Select(x => x.Title));
             Assert.Equal(new[] { Root + "1.html", Root + "2.html", Root + "3.html" }, list.Select(x => x.Url));
-            Assert.Equal(new[] { "一件目の内容です", "", "三件目の内容" }, list.Select(x => x.Description));
+            Assert.Equal(new[] { "一件目の内容です", "", "三件目の内容 […]" }, list.Select(x => x.Description));
             Assert.All(list, x => Assert.Equal("ローカル", x.RssSiteSetting.SiteName));
         }
 
