@@ -48,7 +48,7 @@ namespace TelopNewsReader {
         /// <summary>
         /// デフォルト音声名
         /// </summary>
-        private string defalutVoiceName = "";
+        private string defaultVoiceName = "";
 
         /// <summary>
         /// 英語用音声名
@@ -85,13 +85,13 @@ namespace TelopNewsReader {
 
             synth.SetOutputToDefaultAudioDevice();
             ReadOnlyCollection<InstalledVoice> voices = synth.GetInstalledVoices();
-            defalutVoiceName = voices[0].VoiceInfo.Name;
-            englishVoiceName = defalutVoiceName;
+            defaultVoiceName = voices[0].VoiceInfo.Name;
+            englishVoiceName = defaultVoiceName;
             VoiceInfo info = voices.Select(x => x.VoiceInfo).Where(x => x.Culture.Name == "en-US").FirstOrDefault();
             if (info != null) {
                 englishVoiceName = info.Name;
             }
-            synth.SelectVoice(defalutVoiceName);
+            synth.SelectVoice(defaultVoiceName);
             synth.Volume = 100;
             synth.Rate = -1;
 
@@ -198,7 +198,7 @@ namespace TelopNewsReader {
         private void PictureBoxSound_Click(object sender, EventArgs e) {
             this.setting.Speech = !this.setting.Speech;
             this.setting = Tool.WriteSetting(this.setting);
-            this.SpeeachOnOff();
+            this.SpeechOnOff();
         }
 
         /// <summary>
@@ -265,7 +265,7 @@ namespace TelopNewsReader {
                     synth.Rate = 1;
                     break;
             }
-            synth.SelectVoice(defalutVoiceName);
+            synth.SelectVoice(defaultVoiceName);
             if (allRssList[NowRssIndex].RssSiteSetting.EnglishSite) {
                 synth.SelectVoice(englishVoiceName);
             }
@@ -315,7 +315,7 @@ namespace TelopNewsReader {
                         ReadSetting();
                     }
                 }
-                SpeeachOnOff();
+                SpeechOnOff();
                 ChangeTopMost();
                 TimerNews.Enabled = true;
             } catch {
@@ -338,7 +338,7 @@ namespace TelopNewsReader {
                 LabelTitle.ForeColor = Tool.CreateColor(setting.FontTitle);
                 LabelDescription.Font = Tool.CreateFont(setting.FontDescription);
                 LabelDescription.ForeColor = Tool.CreateColor(setting.FontDescription);
-                SpeeachOnOff();
+                SpeechOnOff();
                 GetAllRss();
                 if (this.allRssList.Count > 0) {
                     ShowRssInfo();
@@ -400,7 +400,7 @@ namespace TelopNewsReader {
         /// <summary>
         /// 音声読み上げのOn/Offを切り替えて画面を表示する
         /// </summary>
-        private void SpeeachOnOff() {
+        private void SpeechOnOff() {
             if (this.setting.Speech) {
                 this.SpeechOn();
             } else {
