@@ -162,16 +162,16 @@ namespace TelopNewsReader
                 }
 
                 //実際にニュースを読んでみる。
-                var sets = new RssSiteSetting()
+                var siteSetting = new RssSiteSetting()
                 {
                     SiteName = this.TextBoxSiteName.Text,
                     Url = this.TextBoxUrl.Text
                 };
 
                 string errMsg;
-                var ninfs = GetRssInfo.ReadRSS(sets, out errMsg);
+                var newsInfos = GetRssInfo.ReadRSS(siteSetting, out errMsg);
 
-                if (errMsg != "" || ninfs.Count == 0)
+                if (errMsg != "" || newsInfos.Count == 0)
                 {
                     "指定したURLには対応していません。RSSに対応したURLをご指定ください。".MsgBoxErr();
                     return;

@@ -186,14 +186,14 @@ namespace TelopNewsReader
             return;
           }
 
-          var upRssSiteSetting = setting.RssSiteSetting.Where(x => x.Index == selectIndex + 1).FirstOrDefault();
-          if (upRssSiteSetting == null)
+          var downRssSiteSetting = setting.RssSiteSetting.Where(x => x.Index == selectIndex + 1).FirstOrDefault();
+          if (downRssSiteSetting == null)
           {
             return;
           }
 
           // 入れ替え
-          upRssSiteSetting.Index = upRssSiteSetting.Index - 1;
+          downRssSiteSetting.Index = downRssSiteSetting.Index - 1;
           rssSiteSetting.Index = rssSiteSetting.Index + 1;
 
           ShowRssSiteList();
