@@ -120,7 +120,7 @@ namespace TelopNewsReader {
                     this.ShowRssInfo();
                 }
             } catch (Exception ex) {
-                ExtensionMethod.MsgBoxErr("RSS表示中にエラーが発生しました", ex);
+                "RSS表示中にエラーが発生しました".MsgBoxErr(ex);
             }
         }
 
@@ -378,10 +378,10 @@ namespace TelopNewsReader {
                         }
                     }
                     if (errMsg != "") {
-                        ExtensionMethod.MsgBoxErr("RSS取得に失敗したサイトがあります。設定を確認してください。\r\n" + errMsg, null);
+                        ("RSS取得に失敗したサイトがあります。設定を確認してください。\r\n" + errMsg).MsgBoxErr();
                     }
                 } else {
-                    ExtensionMethod.MsgBoxErr("インターネットに接続されていません。接続してからこのアプリをご利用ください。", null);
+                    "インターネットに接続されていません。接続してからこのアプリをご利用ください。".MsgBoxErr();
                 }
                 if (allRssList.Count == 0) {
                     ReloadStop = true;
@@ -391,7 +391,7 @@ namespace TelopNewsReader {
                     SetLEDPictureBoxSize();
                 }
             } catch (Exception ex) {
-                ExtensionMethod.MsgBoxErr("RSS取得中にエラーが発生しました", ex);
+                "RSS取得中にエラーが発生しました".MsgBoxErr(ex);
             } finally {
                 Cursor = Cursors.Default;
             }

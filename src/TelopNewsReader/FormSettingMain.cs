@@ -33,7 +33,7 @@ namespace TelopNewsReader
       }
       catch (Exception ex)
       {
-        ExtensionMethod.MsgBoxErr($"{Text}のフォームロード時にエラーが発生しました", ex);
+        $"{Text}のフォームロード時にエラーが発生しました".MsgBoxErr(ex);
       }
     }
 
@@ -158,7 +158,7 @@ namespace TelopNewsReader
       }
       catch (Exception ex)
       {
-        ExtensionMethod.MsgBoxErr($"{ButtonUp.Text}ボタン押下時にエラー発生", ex);
+        $"{ButtonUp.Text}ボタン押下時にエラー発生".MsgBoxErr(ex);
       }
     }
 
@@ -204,7 +204,7 @@ namespace TelopNewsReader
       }
       catch (Exception ex)
       {
-        ExtensionMethod.MsgBoxErr($"{ButtonDown.Text}ボタン押下時にエラー発生", ex);
+        $"{ButtonDown.Text}ボタン押下時にエラー発生".MsgBoxErr(ex);
       }
     }
 
@@ -264,7 +264,7 @@ namespace TelopNewsReader
       }
       catch (Exception ex)
       {
-        ExtensionMethod.MsgBoxErr("設定保存に失敗しました", ex);
+        "設定保存に失敗しました".MsgBoxErr(ex);
       }
     }
 
