@@ -82,7 +82,7 @@ namespace TelopNewsReader {
         public static void WriteXML<T>(string filePath, Object xml) {
             XmlSerializer serializer = new XmlSerializer(typeof(T));
             using (FileStream fs = new FileStream(filePath, FileMode.Create)) {
-                serializer.Serialize(fs, (T) xml);
+                serializer.Serialize(fs, xml);
             }
 
             RemoveVersionFolder();
@@ -96,7 +96,7 @@ namespace TelopNewsReader {
             HttpWebResponse response = null;
             try {
                 // HttpWebRequestの作成
-                System.Net.HttpWebRequest webreq = (HttpWebRequest) WebRequest.Create(url);
+                HttpWebRequest webreq = (HttpWebRequest) WebRequest.Create(url);
                 //メソッドにHEADを設定
                 webreq.Method = "HEAD";
                 // レスポンスを取得

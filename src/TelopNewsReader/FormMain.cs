@@ -107,16 +107,15 @@ namespace TelopNewsReader {
         /// <param name="e">イベントパラメータ</param>
         private void TimerNews_Tick(object sender, EventArgs e) {
             try {
-                Label NewsLabel = LabelDescription;
-                NewsLabel.Left -= moveSpeed;
-                if (NewsLabel.Right < -100) {
+                LabelDescription.Left -= moveSpeed;
+                if (LabelDescription.Right < -100) {
                     NowRssIndex++;
                     if (NowRssIndex >= allRssList.Count) {
                         this.TimerNews.Enabled = false;
                         this.GetAllRss();
                         this.TimerNews.Enabled = true;
                     }
-                    NewsLabel.Left = this.Width;
+                    LabelDescription.Left = this.Width;
                     this.ShowRssInfo();
                 }
             } catch (Exception ex) {

@@ -49,7 +49,7 @@ namespace TelopNewsReader
                                     }
                                     else
                                     {
-                                        retRssList.Add(newsInfo.SerializableDeepCopy<RssInfo>());
+                                        retRssList.Add(newsInfo.SerializableDeepCopy());
                                     }
                                     newsInfo.RssSiteSetting = rssSiteSetting;
                                     newsInfo.Title = xml.ReadString().RemoveHtmlTag();
